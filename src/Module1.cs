@@ -12,13 +12,24 @@ namespace NorviRo
         /// The message box at the end is UI, which runs on a single-threaded apartment thread.
         /// </summary>
         [STAThread]
-        public static void Main()
+        public static void Main(string[] args)
         {
             //Public static vpn
             string vpnname = "NorviRo";
             string vpndestination = "remote.gateway.example";
             //Pre-shared key
             string presharedkey = "<PRE-SHARED-KEY>";
+            if (args.Length == 3)
+            {
+                vpnname = args[0];
+                vpndestination = args[1];
+                presharedkey = args[2];
+            }
+            else if (args.Length != 0)
+            {
+                ShowUsage();
+                return;
+            }
 
             // Any failure in any step lands in the catch, so no success message is shown unless
             // every step completed.

@@ -1,5 +1,4 @@
-// Stand-in for the DotRas library and the Windows phonebook behind it: each entry is a file of
-// Key=Value lines, named as the entry, in the user's phonebook folder.
+// Stand-in for DotRas and the Windows phonebook behind it: an entry is a file of Key=Value lines.
 using System;
 using System.IO;
 
