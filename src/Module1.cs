@@ -1,11 +1,9 @@
 using System;
-using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic;
 using DotRas;
 
 namespace NorviRo
 {
-    [StandardModule]
     sealed class Module1
     {
         /// <summary>
